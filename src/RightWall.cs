@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class RightWall : MonoBehaviour
+{
+	public bool Fix;
+	Transform grid;
+	void Awake()
+	{
+		grid = GameObject.FindGameObjectWithTag("Grid").transform;
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		if (Fix)
+		{
+			if (grid.localScale.x != 0)
+			{
+				transform.localScale = new Vector3(0.125f / grid.localScale.x, 1, 1);
+				// At grid scale 1 this gives x = 4.4, mirroring the left wall.
+				transform.localPosition = new Vector3(5 - 3 / (5 * grid.localScale.x)
+					, .1f, 0);
+			}
+
+			Fix = false;
+		}
+	}
+}

@@ -63,6 +63,11 @@ public class UnitInformation : MonoBehaviour
 						break;
 				}
 			}
+			if (isLeader)
+			{
+				GameObject.Find("GameplayController").GetComponent<GameplayController>().gameover = true;
+				print(owner + " lost: their leader died.");
+			}
 
 			// Clears the cell by the stored position, which needs to match the array slot.
 			GameObject.Find("Grid").GetComponent<GridController>().ourGrid[xPosition, yPosition] = null;

@@ -107,7 +107,7 @@ public class JobTests
 	{
 		OptionsController options = find<OptionsController>("OptionsController");
 		MenuController menu = find<MenuController>("MenuController");
-		run("click PlayButton");
+		run("click LoadoutButton", "click SelectBomb", "click LoadoutBackButton", "click PlayButton");
 		Assert.Equal("Gameplay", SceneManager.GetActiveScene().name);
 		Assert.Null(GameObject.Find("PlayButton"));
 		run("click MainMenu");
@@ -197,6 +197,7 @@ public class JobTests
 		Assert.True(game.gameover);
 		Assert.Null(unitAt(1, 0));
 		Assert.Contains("Player 2 lost", output.ToString());
+		Assert.Equal(4, unitAt(1, 1).Life);
 		run("click EndTurn");
 		Assert.Equal("Player 1", find<TurnController>("TurnController").playerTurn);
 	}

@@ -300,36 +300,22 @@ public class GridController : MonoBehaviour
 		Transform unitToAdd = LC.getUnitFromButton(playerNumber, buttonNumber);
 
 		//If the unit to add is a money generator, and (If P1 is paying, P1 has less than max moneygens, OR Else if the same applies for P2) has less than max generators, then it can be bought.
-		if (unitToAdd.GetComponent<UnitInformation>().isMoneyGenerator)
+		if (unitToAdd != null && unitToAdd.GetComponent<UnitInformation>().isMoneyGenerator)
 		{
-			// The generator count goes up before the cell and money checks below, so a failed
-			// purchase still uses up a generator slot.
+			// Only checked here: the count goes up below, once the unit is placed.
 			switch (playerNumber)
 			{
 				case (1):
 					hasMoneyGensAvailable = GC.player1MoneyGens < allowedMoneyGenerators;
-					if (hasMoneyGensAvailable)
-					{
-						GC.player1MoneyGens++;
-					}
-					else
-					{
-						break;
-					}
 					break;
 				case (2):
 					hasMoneyGensAvailable = GC.player2MoneyGens < allowedMoneyGenerators;
-					if (hasMoneyGensAvailable)
-					{
-						GC.player2MoneyGens++;
-					}
-
 					break;
 			}
 		}
 		// Money is taken last, only once every other condition holds, because short-circuiting
 		// skips decreasePlayerMoney otherwise.
-		if (unitToAdd != null && !gridLocationPopulated((int)CP.x, (int)CP.z) && gridLocationExists((int)CP.x, (int)CP.z) && hasMoneyGensAvailable && GC.decreasePlayerMoney(unitToAdd.GetComponent<UnitInformation>().cost, GC.getPlayerNumber(TC.playerTurn)))
+		if (unitToAdd != null && gridLocationExists((int)CP.x, (int)CP.z) && !gridLocationPopulated((int)CP.x, (int)CP.z) && hasMoneyGensAvailable && GC.decreasePlayerMoney(unitToAdd.GetComponent<UnitInformation>().cost, GC.getPlayerNumber(TC.playerTurn)))
 		{
 			Transform temp2 = addToGridAtSelected(unitToAdd);
 			UnitInformation unitToAddInformation = temp2.GetComponent<UnitInformation>();
@@ -341,12 +327,20 @@ public class GridController : MonoBehaviour
 					if (temp2 != null)
 					{
 						temp2.GetComponentInChildren<MeshRenderer>().material = P1Material;
+						if (unitToAddInformation.isMoneyGenerator)
+						{
+							GC.player1MoneyGens++;
+						}
 					}
 					break;
 				case (2):
 					if (temp2 != null)
 					{
 						temp2.GetComponentInChildren<MeshRenderer>().material = P2Material;
+						if (unitToAddInformation.isMoneyGenerator)
+						{
+							GC.player2MoneyGens++;
+						}
 					}
 					break;
 			}

@@ -61,9 +61,8 @@ public class LoadoutController : MonoBehaviour
 
 	public void assignUnitToButton(int playerNumber, int buttonNumber, Transform unit)
 	{
-		// The guard checks the pending selection, not the arguments, so arguments out of range
-		// still throw.
-		if (player >= 1 && beingAssigned >= 1)
+		// Players 1-2 and buttons 1-8, as in getUnitFromButton; anything else assigns nothing.
+		if (playerNumber > 0 && playerNumber <= 2 && buttonNumber > 0 && buttonNumber <= 8)
 		{
 			button[playerNumber - 1, buttonNumber - 1] = unit;
 		}

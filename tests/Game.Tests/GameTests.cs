@@ -10,13 +10,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, driven as a player would, through the scenes that the program registers.
+/// One test a job, driven as a player would, through the scenes that the program registers;
+/// then the rules that the jobs rest on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Scenes.register();
@@ -223,5 +224,33 @@ public class JobTests
 		Player.Run(new StringReader("click QuitButton\nshow"), "Starter");
 		Assert.Equal(2, output.ToString().Split("Quitting...").Length - 1);
 		Assert.DoesNotContain("PlayButton", output.ToString());
+	}
+
+	[Fact]
+	public void PurchasesThatNameNoUnitOrMissTheGridBuyNothingAndFailuresKeepGeneratorSlots()
+	{
+		run("click PlayButton");
+		grid.buyAndAddToGrid("0,0");
+		grid.buyAndAddToGrid("x,3");
+		find<CameraPointer>("MainCamera").x = -1;
+		grid.buyAndAddToGrid("1,1");
+		Assert.Equal(10, game.player1Money);
+		run("key RightArrow", "key RightArrow", "click P1Buy5");
+		game.player1Money = 4;
+		run("key DownArrow", "click P1Buy5");
+		Assert.Null(unitAt(1, 1));
+		Assert.Equal(0, game.player1MoneyGens);
+	}
+
+	[Fact]
+	public void AssignUnitToButtonAssignsItsArgumentsWithinTheLoadoutBounds()
+	{
+		LoadoutController loadout = find<LoadoutController>("LoadoutController");
+		Transform cannon = loadout.getUnitFromButton(1, 8);
+		loadout.assignUnitToButton(2, 1, cannon);
+		loadout.assignUnitToButton(3, 1, cannon);
+		loadout.assignUnitToButton(1, 9, cannon);
+		Assert.Same(cannon, loadout.getUnitFromButton(2, 1));
+		Assert.Equal("Soldier", loadout.getUnitFromButton(1, 1).name);
 	}
 }

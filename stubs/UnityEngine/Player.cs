@@ -15,7 +15,7 @@ namespace UnityEngine
 {
 	public static class Player
 	{
-		public const string Commands = "Commands: click NAME | type NAME TEXT | set NAME VALUE | key KEYCODE | show [NAME]";
+		const string commands = "Commands: click NAME | type NAME TEXT | set NAME VALUE | key KEYCODE | show [NAME]";
 		internal static readonly List<GameObject> destroying = new List<GameObject>();
 		static readonly Stopwatch clock = new Stopwatch();
 
@@ -113,7 +113,7 @@ namespace UnityEngine
 					show(name);
 					break;
 				default:
-					Console.WriteLine(Commands);
+					Console.WriteLine(commands);
 					break;
 			}
 			frames();

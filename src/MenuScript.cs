@@ -7,8 +7,9 @@ public class MenuScript : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
 	{
-		// Looks up a ScrollView component on this object; addObject depends on it being found.
-		menu = this.transform.GetComponent<ScrollView>();
+		// A ScrollView is a UI Toolkit element, not a component: it is found in this object's
+		// UIDocument; addObject depends on it being found.
+		menu = this.transform.GetComponent<UIDocument>().rootVisualElement.Q<ScrollView>();
 	}
 
 	public void addObject()

@@ -149,7 +149,7 @@ public static class Scenes
 			make(tooltip, loadoutMenu).AddComponent<Text>();
 		}
 		GameObject list = make("LoadoutList", loadoutMenu);
-		list.AddComponent<ScrollView>();
+		list.AddComponent<UIDocument>().rootVisualElement.Add(new ScrollView());
 		MenuScript listScript = list.AddComponent<MenuScript>();
 		listScript.addme = new VisualElement();
 		button("AddToLoadoutList", loadoutMenu, listScript.addObject);

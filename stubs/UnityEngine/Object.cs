@@ -74,13 +74,13 @@ namespace UnityEngine
 
 		internal override bool destroyed => isDestroyed;
 
-		public T AddComponent<T>() where T : new()
+		/// <summary>
+		/// As in Unity, only a component can be attached.
+		/// </summary>
+		public T AddComponent<T>() where T : Component, new()
 		{
 			T component = new T();
-			if (component is Component attached)
-			{
-				attached.gameObject = this;
-			}
+			component.gameObject = this;
 			components.Add(component);
 			return component;
 		}

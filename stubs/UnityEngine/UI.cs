@@ -2,6 +2,7 @@
 // toggles, sliders, buttons) and the UI Toolkit elements that the scripts call. Nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -77,7 +78,7 @@ namespace UnityEngine.UIElements
 {
 	public class VisualElement
 	{
-		readonly List<VisualElement> children = new List<VisualElement>();
+		internal readonly List<VisualElement> children = new List<VisualElement>();
 		VisualElement parent;
 
 		public int childCount => children.Count;
@@ -91,9 +92,30 @@ namespace UnityEngine.UIElements
 			child.parent = this;
 			children.Add(child);
 		}
+
+		public override string ToString() => GetType().Name + "[" + string.Join(", ", children) + "]";
 	}
 
 	public class ScrollView : VisualElement
 	{
+	}
+
+	/// <summary>
+	/// The component that holds an object's UI Toolkit elements.
+	/// </summary>
+	public class UIDocument : MonoBehaviour
+	{
+		public VisualElement rootVisualElement { get; } = new VisualElement();
+	}
+
+	public static class UQueryExtensions
+	{
+		/// <summary>
+		/// The first element of type T: the element itself, then its children depth first.
+		/// </summary>
+		public static T Q<T>(this VisualElement e) where T : VisualElement
+		{
+			return e as T ?? e.children.Select(child => child.Q<T>()).FirstOrDefault(found => found != null);
+		}
 	}
 }

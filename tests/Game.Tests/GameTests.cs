@@ -100,7 +100,7 @@ public class GameTests
 	public void AddToLoadoutListAddsTheEntry()
 	{
 		run("click LoadoutButton", "click AddToLoadoutList");
-		Assert.Equal(1, find<ScrollView>("LoadoutList").childCount);
+		Assert.Equal(1, find<UIDocument>("LoadoutList").rootVisualElement.Q<ScrollView>().childCount);
 	}
 
 	[Fact]

@@ -10,7 +10,8 @@ public class ScaleGridTexture : MonoBehaviour
 	public float size = 1f;
 	void Awake()
 	{
-		mat = GetComponent<Renderer>().material;
+		// In the editor .material would copy the material into the scene: the shared one is scaled there.
+		mat = Application.isPlaying ? GetComponent<Renderer>().material : GetComponent<Renderer>().sharedMaterial;
 	}
 
 	// Update is called once per frame

@@ -43,6 +43,11 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		public Material material;
+
+		/// <summary>
+		/// Nothing is copied here, so the shared material is the renderer's own.
+		/// </summary>
+		public Material sharedMaterial => material;
 	}
 
 	public class MeshRenderer : Renderer
@@ -78,6 +83,11 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static bool quitting;
+
+		/// <summary>
+		/// There is no editor here: the player is always playing.
+		/// </summary>
+		public static bool isPlaying => true;
 
 		public static string version => Assembly.GetEntryAssembly()?.GetName().Version?.ToString();
 

@@ -291,11 +291,11 @@ public class GridController : MonoBehaviour
 	/// </summary>
 	public void buyAndAddToGrid(string values)
 	{
-		string[] temp = values.Split(',');
+		string[] fields = values.Split(',');
 		int playerNumber = 0;
 		int buttonNumber = 0;
-		int.TryParse(temp[0], out playerNumber);
-		int.TryParse(temp[1], out buttonNumber);
+		int.TryParse(fields[0], out playerNumber);
+		int.TryParse(fields[1], out buttonNumber);
 		bool hasMoneyGensAvailable = true;
 		Transform unitToAdd = LC.getUnitFromButton(playerNumber, buttonNumber);
 
@@ -317,16 +317,16 @@ public class GridController : MonoBehaviour
 		// skips decreasePlayerMoney otherwise.
 		if (unitToAdd != null && gridLocationExists((int)CP.x, (int)CP.z) && !gridLocationPopulated((int)CP.x, (int)CP.z) && hasMoneyGensAvailable && GC.decreasePlayerMoney(unitToAdd.GetComponent<UnitInformation>().cost, GC.getPlayerNumber(TC.playerTurn)))
 		{
-			Transform temp2 = addToGridAtSelected(unitToAdd);
-			UnitInformation unitToAddInformation = temp2.GetComponent<UnitInformation>();
+			Transform placedUnit = addToGridAtSelected(unitToAdd);
+			UnitInformation unitToAddInformation = placedUnit.GetComponent<UnitInformation>();
 			// Player number selects the colour; a number other than 1 or 2 leaves the prefab's
 			// material.
 			switch (playerNumber)
 			{
 				case (1):
-					if (temp2 != null)
+					if (placedUnit != null)
 					{
-						temp2.GetComponentInChildren<MeshRenderer>().material = P1Material;
+						placedUnit.GetComponentInChildren<MeshRenderer>().material = P1Material;
 						if (unitToAddInformation.isMoneyGenerator)
 						{
 							GC.player1MoneyGens++;
@@ -334,9 +334,9 @@ public class GridController : MonoBehaviour
 					}
 					break;
 				case (2):
-					if (temp2 != null)
+					if (placedUnit != null)
 					{
-						temp2.GetComponentInChildren<MeshRenderer>().material = P2Material;
+						placedUnit.GetComponentInChildren<MeshRenderer>().material = P2Material;
 						if (unitToAddInformation.isMoneyGenerator)
 						{
 							GC.player2MoneyGens++;
